@@ -1,0 +1,42 @@
+using UnityEngine;
+
+/// <summary>
+/// Draws the decor above a player or guard standing in its trigger, then puts the order back.
+/// </summary>
+public class DecorController : MonoBehaviour
+{
+    public Renderer decor;
+
+    private int _defaultOrder;
+
+    // Use this for initialization
+    void Start()
+    {
+        _defaultOrder = decor.sortingOrder;
+    }
+
+    void OnTriggerEnter2D(Collider2D other)
+    {
+        if (other.tag == null)
+            return;
+
+        switch (other.tag)
+        {
+            case "Player":
+            case "Guard":
+                // One above the intruder's order, added to the decor's own default order.
+                int guardOrder = _defaultOrder + other.GetComponent<Renderer>().sortingOrder + 1;
+                decor.sortingOrder = guardOrder;
+                break;
+        }
+    }
+
+    void OnTriggerExit2D(Collider2D other)
+    {
+        // The order is put back only when a Player leaves, not when a Guard leaves.
+        if (other.CompareTag("Player"))
+        {
+            decor.sortingOrder = _defaultOrder;
+        }
+    }
+}
