@@ -32,12 +32,12 @@ public class CaughtScript : MonoBehaviour
     void Update()
     {
         // The sound starts from Update and not from OnCaught, which can run inside another
-        // object's physics callback; the clip starts 2.5 s after that.
+        // object's physics callback; the clip starts caughtSoundDelay seconds after that.
         if (_playCaughtSound)
         {
             AudioSource audio = GetComponent<AudioSource>();
             audio.clip = caughtSound;
-            audio.PlayDelayed(2.5f);
+            audio.PlayDelayed(caughtSoundDelay);
 
             _playCaughtSound = false;
         }

@@ -105,9 +105,8 @@ public class GuardController : MonoBehaviour
         }
 
 
-        // Starts at the left edge of the view and steps fov/count each ray. With fov 60 and 30
-        // rays, the angles run from -30 to +28 around the facing, so the last ray falls one step
-        // short of the right edge.
+        // Starts at the left edge of the view and steps fov/(count - 1) each ray. With fov 60 and
+        // 30 rays, the angles run from -30 to +30 around the facing.
         float curAngle = rotation - fov / 2.0f;
 
         for (int i = 0; i < visionRayCount; i++)
@@ -122,7 +121,7 @@ public class GuardController : MonoBehaviour
             // settings.
             _visionRays[i].hit = Physics2D.Raycast(_visionRays[i].ray.origin, _visionRays[i].ray.direction, maxDistance);
 
-            curAngle += fov / (float)visionRayCount;
+            curAngle += fov / (float)(visionRayCount - 1);
         }
     }
 

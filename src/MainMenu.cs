@@ -6,18 +6,18 @@ public class MainMenu : MonoBehaviour {
     void Update()
     {
 
-        // GetKey is true every frame the key is held, so a held key can trigger the scene load
-        // more than once.
-        if (Input.GetKey(KeyCode.Space))
+        // GetKeyDown is true only on the frame the key goes down, so a key still held in the next
+        // scene does not act again.
+        if (Input.GetKeyDown(KeyCode.Space))
         {
             StartTutorial();
         }
-        else if (Input.GetKey(KeyCode.Return))
+        else if (Input.GetKeyDown(KeyCode.Return))
         {
             OpenLeaderBoard();
            
         }
-        else if (Input.GetKey(KeyCode.Escape))
+        else if (Input.GetKeyDown(KeyCode.Escape))
         {
             Application.Quit();
         }

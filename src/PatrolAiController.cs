@@ -70,9 +70,8 @@ public class PatrolAiController : MonoBehaviour {
 
     // Determine theta to turn.
     float angle = Mathf.Rad2Deg * Mathf.Atan2(mag.y, mag.x);
-    // theta is limited to turnSpeed * deltaTime per frame, but it is never applied to the
-    // rotation.
-    float theta = angle - transform.rotation.eulerAngles.z;
+    // theta is the shorter way round, limited to turnSpeed * deltaTime per frame.
+    float theta = Mathf.DeltaAngle(transform.rotation.eulerAngles.z, angle);
     float magTheta = turnSpeed * Time.deltaTime;
 
     if(Mathf.Abs(theta) > magTheta) {
@@ -82,6 +81,7 @@ public class PatrolAiController : MonoBehaviour {
         theta = magTheta;
       }
     }
+    transform.rotation = Quaternion.Euler(0.0f, 0.0f, transform.rotation.eulerAngles.z + theta);
 
     // Step #2: Move towards the destination.
     transform.position += new Vector3(mag.x, mag.y, 0.0f);

@@ -16,7 +16,7 @@ public class StartGame: MonoBehaviour
   // Update is called once per frame
   void Update() {
     // The timer and death counter are reset before the load, so the new level starts at zero.
-    if(Input.GetKey(KeyCode.Space)) {
+    if(Input.GetKeyDown(KeyCode.Space)) {
       Timer.Reset();
 	  DeathCounter.Reset();
       SceneManager.LoadScene("LevelMain");
