@@ -3,6 +3,7 @@
 // that the scripts set, for the host to read.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -107,16 +108,7 @@ namespace UnityEngine
         private const float PIXELS_PER_UNIT = 40;
 
         /// <summary>The first live, active camera.</summary>
-        public static Camera main
-        {
-            get
-            {
-                foreach (GameObject go in Host.gObjects)
-                    if (go.live && go.activeInHierarchy && go.GetComponent<Camera>() is Camera camera)
-                        return camera;
-                return null;
-            }
-        }
+        public static Camera main { get { return Host.Active<Camera>().FirstOrDefault(); } }
 
         public Vector3 ScreenToWorldPoint(Vector3 position)
         {

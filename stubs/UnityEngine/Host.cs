@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Text.Json;
 using UnityEngine.SceneManagement;
@@ -112,15 +113,18 @@ namespace UnityEngine
             gPendingScene = scene;
         }
 
-        /// <summary>The scripts of live, active objects.</summary>
-        internal static List<MonoBehaviour> Scripts()
+        /// <summary>The first component of the type on each live, active object.</summary>
+        internal static List<T> Active<T>() where T : class
         {
-            List<MonoBehaviour> scripts = new List<MonoBehaviour>();
+            List<T> found = new List<T>();
             foreach (GameObject go in gObjects.ToArray())
-                if (go.live && go.activeInHierarchy)
-                    scripts.AddRange(go.scripts);
-            return scripts;
+                if (go.live && go.activeInHierarchy && go.GetComponent<T>() is T c)
+                    found.Add(c);
+            return found;
         }
+
+        /// <summary>The scripts of live, active objects.</summary>
+        internal static List<MonoBehaviour> Scripts() { return Active<Transform>().SelectMany(t => t.gameObject.scripts).ToList(); }
 
         /// <summary>Calls the message on each started script that is still live and active.</summary>
         internal static void SendAll(string message, List<MonoBehaviour> scripts = null, params object[] args)

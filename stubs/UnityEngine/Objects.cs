@@ -88,10 +88,7 @@ namespace UnityEngine
         /// <summary>A live, active object with the tag, else null.</summary>
         public static GameObject FindGameObjectWithTag(string tag)
         {
-            foreach (GameObject go in Host.gObjects)
-                if (go.live && go.activeInHierarchy && go.tag == tag)
-                    return go;
-            return null;
+            return Host.Active<Transform>().FirstOrDefault(t => t.CompareTag(tag))?.gameObject;
         }
     }
 

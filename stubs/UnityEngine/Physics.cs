@@ -36,7 +36,7 @@ namespace UnityEngine
         {
             RaycastHit2D best = new RaycastHit2D();
             Vector2 d = direction.normalized;
-            foreach (Collider2D c in Colliders())
+            foreach (Collider2D c in Host.Active<Collider2D>())
             {
                 Vector2 min = (Vector2)c.bounds.center - c.size / 2, max = (Vector2)c.bounds.center + c.size / 2;
                 if (origin.x >= min.x && origin.x <= max.x && origin.y >= min.y && origin.y <= max.y)
@@ -63,24 +63,14 @@ namespace UnityEngine
             return near <= far;
         }
 
-        private static List<Collider2D> Colliders()
-        {
-            List<Collider2D> colliders = new List<Collider2D>();
-            foreach (GameObject go in Host.gObjects)
-                if (go.live && go.activeInHierarchy && go.GetComponent<Collider2D>() is Collider2D c)
-                    colliders.Add(c);
-            return colliders;
-        }
-
         /// <summary>One physics step: bodies move, then overlaps that begin or end send trigger messages.</summary>
         internal static void Step()
         {
             Time.fixedTime += Host.STEP;
-            foreach (GameObject go in Host.gObjects)
-                if (go.live && go.activeInHierarchy && go.GetComponent<Rigidbody2D>() is Rigidbody2D body)
-                    body.position += body.velocity * Host.STEP;
+            foreach (Rigidbody2D body in Host.Active<Rigidbody2D>())
+                body.position += body.velocity * Host.STEP;
 
-            List<Collider2D> colliders = Colliders();
+            List<Collider2D> colliders = Host.Active<Collider2D>();
             HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
             for (int i = 0; i < colliders.Count; i++)
                 for (int j = i + 1; j < colliders.Count; j++)
