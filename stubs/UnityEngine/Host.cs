@@ -155,9 +155,7 @@ namespace UnityEngine
                 return;
             if (obj is GameObject go)
             {
-                foreach (GameObject child in gObjects.ToArray())
-                    if (child.transform._parent == go.transform)
-                        Kill(child);
+                go.children.ForEach(Kill);
                 go._components.ForEach(Kill);
                 gObjects.Remove(go);
             }
@@ -190,9 +188,8 @@ namespace UnityEngine
             foreach (Component c in original._components)
                 copies[c] = copy.Add(c.GetType());
             copy.transform._parent = parent;
-            foreach (GameObject child in gObjects.ToArray())
-                if (child.transform._parent == original.transform)
-                    CopyTree(child, copy.transform, copies);
+            foreach (GameObject child in original.children)
+                CopyTree(child, copy.transform, copies);
             return copy;
         }
 

@@ -59,6 +59,7 @@ namespace UnityEngine
         /// <summary>In a scene: not destroyed and not part of a prefab.</summary>
         internal bool live { get { return !_destroyed && !root._prefab; } }
         internal List<MonoBehaviour> scripts { get { return _components.OfType<MonoBehaviour>().ToList(); } }
+        internal List<GameObject> children { get { return Host.gObjects.FindAll(go => go.transform._parent == transform); } }
 
         public void SetActive(bool value) { _activeSelf = value; }
 
