@@ -33,8 +33,8 @@ public class DecorController : MonoBehaviour
 
     void OnTriggerExit2D(Collider2D other)
     {
-        // The order is put back only when a Player leaves, not when a Guard leaves.
-        if (other.CompareTag("Player"))
+        // The order is put back when a Player or a Guard leaves.
+        if (other.CompareTag("Player") || other.CompareTag("Guard"))
         {
             decor.sortingOrder = _defaultOrder;
         }

@@ -197,7 +197,8 @@ public class GuardController : MonoBehaviour
         _visionConeMesh.RecalculateBounds();
         _visionConeMesh.RecalculateNormals();
         _visionConeMesh.UploadMeshData(false);
-        _visionConeMesh.Optimize();
+        // Only the index buffer is reordered: the vertices keep the indices that later steps write.
+        _visionConeMesh.OptimizeIndexBuffers();
         visionCone.transform.position = transform.position;
     }
 

@@ -29,8 +29,8 @@ public class HighScoreDialogue : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // GetKey is true on every frame the key is held, so one press can submit more than once.
-        if (Input.GetKey(KeyCode.Return) && OnSubmitEvent != null)
+        // GetKeyDown is true only on the frame the key goes down, so one press submits once.
+        if (Input.GetKeyDown(KeyCode.Return) && OnSubmitEvent != null)
         {
             OnSubmitEvent(this, nameField.text);
         }

@@ -123,8 +123,8 @@ public class MusicPlayer : MonoBehaviour
 
   /// <summary>Plays the passed song.</summary>
   public void Play(AudioClip song) {
-    // First, check to see if it's the current song.
-    if(_source.clip != null && song.name == _source.clip.name) {
+    // First, check to see if it's the song already playing; a stopped song starts again.
+    if(_source.isPlaying && _source.clip != null && song.name == _source.clip.name) {
       return;
     }
 

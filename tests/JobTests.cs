@@ -192,9 +192,12 @@ public class JobTests
         Assert.Contains("New best run!", screen);
         Assert.Matches(@"\n0:0\d\.\d{3} with 0 deaths\n", screen);
         Assert.Contains("> _", screen);
-        Play.Do("press Return");
+        // Return on a blank name is ignored, and the same press, still held, submits no name typed after it.
+        Host.Press(KeyCode.Return);
+        Play.Do("wait 1", "type Ann Lee", "wait 5");
+        Host.Release(KeyCode.Return);
         Assert.Equal("LevelMain", Host.scene);
-        Play.Do("type Ann Lee", "press Return");
+        Play.Do("press Return");
         Assert.Equal("EndingScene", Host.scene);
         Assert.Equal("Ann Lee", HighScoreTable.GetHighScoreName());
         Assert.Contains("0 PEOPLE DIED TRYING TO CROSS THE BORDER", Program.Screen());
@@ -251,7 +254,7 @@ public class JobTests
         MusicPlayer.StopSong();
         Play.Do("press Return", "press Escape");
         AudioSource music = Play.Get<AudioSource>("Music");
-        Assert.False(music.isPlaying);
+        Assert.True(music.isPlaying);
         Play.Do("press Space", "press Space");
         Assert.Single(Host.objects, go => go.name == "Music");
         Assert.Same(music, Play.Get<AudioSource>("Music"));

@@ -97,7 +97,7 @@ namespace UnityEngine
         public void RecalculateBounds() { }
         public void RecalculateNormals() { }
         public void UploadMeshData(bool markNoLongerReadable) { }
-        public void Optimize() { }
+        public void OptimizeIndexBuffers() { }
     }
 
     /// <summary>An orthographic view of 32 by 18 units around the camera, on a 1280 by 720 screen.</summary>
