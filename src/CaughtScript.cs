@@ -14,19 +14,19 @@ public class CaughtScript : MonoBehaviour
     /// <summary>
     /// Kept in fields so OnDestroy can remove the same delegates that Start added.
     /// </summary>
-    private GuardController.OnCaughtListener _onCaughtListener;
-    private EnemyController.OnCaughtListener _onCaughtListener2;
+    private GuardController.OnCaughtListener _onGuardCaughtListener;
+    private EnemyController.OnCaughtListener _onEnemyCaughtListener;
     private bool _wasCaught = false;
     private bool _playCaughtSound = false;
 
     // Use this for initialization
     void Start()
     {
-        _onCaughtListener = OnCaught;
-        _onCaughtListener2 = OnCaught;
+        _onGuardCaughtListener = OnCaught;
+        _onEnemyCaughtListener = OnCaught;
 
-        GuardController.OnCaughtEvent += _onCaughtListener;
-        EnemyController.OnCaughtEvent += _onCaughtListener2;
+        GuardController.OnCaughtEvent += _onGuardCaughtListener;
+        EnemyController.OnCaughtEvent += _onEnemyCaughtListener;
     }
 
     void Update()
@@ -45,8 +45,8 @@ public class CaughtScript : MonoBehaviour
 
     void OnDestroy()
     {
-        GuardController.OnCaughtEvent -= _onCaughtListener;
-        EnemyController.OnCaughtEvent -= _onCaughtListener2;
+        GuardController.OnCaughtEvent -= _onGuardCaughtListener;
+        EnemyController.OnCaughtEvent -= _onEnemyCaughtListener;
     }
 
     private void OnCaught(GameObject guard)
@@ -59,7 +59,7 @@ public class CaughtScript : MonoBehaviour
         // last moved.
         int direction = GetComponent<Animator>().GetInteger("Direction");
 
-        GameObject deathObject = (GameObject) Instantiate(caughtDeathObject);
+        GameObject deathObject = Instantiate(caughtDeathObject);
         deathObject.transform.position = gameObject.transform.position;
 
         _deathRenderer = deathObject.GetComponent<Animator>();
