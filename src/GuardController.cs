@@ -121,7 +121,7 @@ public class GuardController : MonoBehaviour
             // settings.
             _visionRays[i].hit = Physics2D.Raycast(_visionRays[i].ray.origin, _visionRays[i].ray.direction, maxDistance);
 
-            curAngle += fov / (float)(visionRayCount - 1);
+            curAngle += fov / (visionRayCount - 1);
         }
     }
 
