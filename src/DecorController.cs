@@ -25,8 +25,7 @@ public class DecorController : MonoBehaviour
             case "Player":
             case "Guard":
                 // One above the intruder's order, added to the decor's own default order.
-                int guardOrder = _defaultOrder + other.GetComponent<Renderer>().sortingOrder + 1;
-                decor.sortingOrder = guardOrder;
+                decor.sortingOrder = _defaultOrder + other.GetComponent<Renderer>().sortingOrder + 1;
                 break;
         }
     }
