@@ -27,10 +27,10 @@ public class HighScoreTablePopulator: MonoBehaviour
     _nextPosY = header.anchoredPosition.y - header.rect.height - itemSpacing;
 
     // This is null when no HighScoreTable exists, and the loop below would then throw.
-    List<HighScoreTable.Entry> _entries = HighScoreTable.GetHighScores();
+    List<HighScoreTable.Entry> entries = HighScoreTable.GetHighScores();
 
     // Place a high score entry for each high score.
-    foreach(HighScoreTable.Entry entry in _entries) {
+    foreach(HighScoreTable.Entry entry in entries) {
       // Instantiate a high score entry and place it.
       GameObject obj = Instantiate(entryObject);
       // Parents to this transform. The content rect is the one resized below.
