@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class EnemyController : MonoBehaviour
 {
-    public delegate void OnCaughtListener(GameObject guard);
+    public delegate void OnCaughtListener(GameObject enemy);
 
     public static event OnCaughtListener OnCaughtEvent;
 
